@@ -25,7 +25,7 @@ namespace Solredex.CC.ChatService
         /// </summary>
         public int Add(ExpressionGroupModel model)
         {
-            string SqlText = " insert into ExpressionGroup(GroupName) values (@groupName) ";
+            string SqlText = " insert into ExpressionGroup(GroupName) values (@groupName); select last_insert_rowid() ";
             SQLiteParameter nameParam = new SQLiteParameter("@groupName", DbType.String);
             nameParam.Value = model.GroupName ?? "";
             int iResult;
