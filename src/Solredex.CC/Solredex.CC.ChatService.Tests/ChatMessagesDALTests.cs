@@ -31,6 +31,11 @@ namespace Solredex.CC.ChatService.Tests
             ChatMessageModel added = Assert.Single(m_Dal.GetMesCountPage(0, 10, "alice"));
             Assert.Equal("hello", Text(added));
             Assert.Equal(new DateTime(2026, 1, 2), added.SendTime);
+            ChatMessageModel read = m_Dal.GetModel(added.ID);
+            Assert.Equal("alice", read.Account);
+            Assert.Equal("hello", Text(read));
+            Assert.Equal(added.SendTime, read.SendTime);
+            Assert.Null(m_Dal.GetModel(added.ID + 1));
 
             added.Message = Encoding.UTF8.GetBytes("edited");
             added.SendTime = new DateTime(2026, 3, 4, 10, 30, 0);
@@ -59,6 +64,23 @@ namespace Solredex.CC.ChatService.Tests
             Assert.All(first, m => Assert.Equal(3, m.SunCount));
             Assert.Equal(1, Assert.Single(m_Dal.GetMesCountPage(0, 10, "bob")).SunCount);
             Assert.Empty(m_Dal.GetMesCountPage(0, 10, "carol"));
+        }
+
+        [Fact]
+        public void MessagesAreListedWithTheMatchedTotal()
+        {
+            Add("alice", "a1");
+            Add("bob", "b1");
+            Add("alice", "a2");
+            Add("bob", "b2");
+
+            var all = m_Dal.GetListArray();
+            var bobs = m_Dal.GetListArray("where Account='bob'");
+
+            Assert.Equal(new[] { "a1", "b1", "a2", "b2" }, all.ConvertAll(Text));
+            Assert.All(all, m => Assert.Equal(4, m.SunCount));
+            Assert.Equal(new[] { "b1", "b2" }, bobs.ConvertAll(Text));
+            Assert.All(bobs, m => Assert.Equal(2, m.SunCount));
         }
     }
 }

@@ -69,7 +69,7 @@ namespace Solredex.CC.ChatService
         /// </summary>
         public ChatMessageModel GetModel(int WM_ID)
         {
-            string SqlText = "select Id,Account,Message,SendTime  FROM  ChatMessages where ID=" + WM_ID + " ";
+            string SqlText = "select Id,Account,Message,SendTime,count(*) over () count  FROM  ChatMessages where ID=" + WM_ID + " ";
             ChatMessageModel model = null;
             using (var reader = m_SqlProvider.ExecuteReader(SqlText, null))
             {
@@ -88,7 +88,7 @@ namespace Solredex.CC.ChatService
         {
             ChatMessageModel model = new ChatMessageModel();
 
-            string SqlText = " select ID,Account,Message,SendTime  FROM  ChatMessages ";
+            string SqlText = " select ID,Account,Message,SendTime,count(*) over () count  FROM  ChatMessages ";
             if (strWhere.Trim() != "")
             {
                 SqlText += strWhere;
@@ -112,7 +112,7 @@ namespace Solredex.CC.ChatService
         {
             ChatMessageModel model = new ChatMessageModel();
 
-            string SqlText = " select ID,Account,Message,SendTime FROM  ChatMessages  ORDER BY ID ASC LIMIT 0,50 ";
+            string SqlText = " select ID,Account,Message,SendTime,count(*) over () count FROM  ChatMessages  ORDER BY ID ASC LIMIT 0,50 ";
             List<ChatMessageModel> modelList = new List<ChatMessageModel>();
 
             using (var reader = m_SqlProvider.ExecuteReader(SqlText, null))
