@@ -16,7 +16,7 @@ namespace Solredex.CC.ChatService.Tests
 
         private void Add(string account, string text)
         {
-            m_Dal.Add(new ChatMessageModel { Account = account, Message = Encoding.UTF8.GetBytes(text), SendTime = new DateTime(2026, 1, 2) });
+            m_Dal.Add(new ChatMessageModel { Account = account, Message = Encoding.UTF8.GetBytes(text), SendTime = new DateTime(2026, 1, 2, 9, 15, 30) });
         }
 
         private static string Text(ChatMessageModel model)
@@ -30,7 +30,7 @@ namespace Solredex.CC.ChatService.Tests
             Add("alice", "hello");
             ChatMessageModel added = Assert.Single(m_Dal.GetMesCountPage(0, 10, "alice"));
             Assert.Equal("hello", Text(added));
-            Assert.Equal(new DateTime(2026, 1, 2), added.SendTime);
+            Assert.Equal(new DateTime(2026, 1, 2, 9, 15, 30), added.SendTime);
             ChatMessageModel read = m_Dal.GetModel(added.ID);
             Assert.Equal("alice", read.Account);
             Assert.Equal("hello", Text(read));

@@ -27,7 +27,7 @@ namespace Solredex.CC.ChatService
         /// </summary>
         public int Add(ChatMessageModel model)
         {
-            string SqlText = " insert into ChatMessages(Account,Message,SendTime) values (@account,@data,'" + model.SendTime.ToString("yyyy-MM-dd") + "') ";
+            string SqlText = " insert into ChatMessages(Account,Message,SendTime) values (@account,@data,'" + model.SendTime.ToString("yyyy-MM-dd HH:mm:ss") + "') ";
 
             SQLiteParameter paras = new SQLiteParameter("@data", DbType.Binary);
             paras.Value = model.Message;
