@@ -45,8 +45,6 @@ namespace Solredex.CC.ChatService
         /// </summary>
         public List<ExpressionModel> GetListArray(string strWhere)
         {
-            ExpressionModel model = new ExpressionModel();
-
             string SqlText = " select ID,GroupID,Name,Binarys  FROM  Expression ";
             if (strWhere.Trim() != "")
             {

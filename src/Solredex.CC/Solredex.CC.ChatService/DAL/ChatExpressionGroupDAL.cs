@@ -79,8 +79,6 @@ namespace Solredex.CC.ChatService
         /// </summary>
         public List<ExpressionGroupModel> GetListArray(string strWhere)
         {
-            ExpressionGroupModel model = new ExpressionGroupModel();
-
             string SqlText = " select ID,GroupName  FROM  ExpressionGroup ";
             if (strWhere.Trim() != "")
             {

@@ -86,8 +86,6 @@ namespace Solredex.CC.ChatService
         /// </summary>
         public List<ChatMessageModel> GetListArray(string strWhere)
         {
-            ChatMessageModel model = new ChatMessageModel();
-
             string SqlText = " select ID,Account,Message,SendTime,count(*) over () count  FROM  ChatMessages ";
             if (strWhere.Trim() != "")
             {
@@ -110,8 +108,6 @@ namespace Solredex.CC.ChatService
         /// </summary>
         public List<ChatMessageModel> GetListArray()
         {
-            ChatMessageModel model = new ChatMessageModel();
-
             string SqlText = " select ID,Account,Message,SendTime,count(*) over () count FROM  ChatMessages  ORDER BY ID ASC LIMIT 0,50 ";
             List<ChatMessageModel> modelList = new List<ChatMessageModel>();
 
@@ -131,7 +127,6 @@ namespace Solredex.CC.ChatService
         /// <returns>List</returns>
         public List<ChatMessageModel> GetMesCountPage(int index, int pageSize, string account)
         {
-            ChatMessageModel model = new ChatMessageModel();
             string SqlText = "" +
                 " SELECT" +
                   " (SELECT count(*) FROM ChatMessages Where Account=@account ) count," +
